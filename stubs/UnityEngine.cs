@@ -195,5 +195,5 @@ public static class Engine
     }
 
     static void Call(MonoBehaviour behaviour, string name) =>
-        behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(behaviour, null);
+        behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
 }
