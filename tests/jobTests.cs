@@ -43,8 +43,10 @@ public class jobTests
         Color c = Scheme;
         Assert.Equal(50, Application.targetFrameRate);
         Assert.Equal(c, mat.GetColor("_EmissionColor"));
+        Assert.Equal(c, stars.GetColor("_EmissionColor"));
         Assert.Same(stars, Get<ParticleSystemRenderer>("gameGoal").material);
         Assert.Equal(c with { a = 180 / 255f }, Get<Text>("CurrentScore").color);
+        Assert.Equal(c with { a = 180 / 255f }, Get<Text>("CurrentTime").color);
         Load("GameOver");
         c = Scheme;
         Assert.Equal(c, stars.GetColor("_EmissionColor"));
@@ -69,6 +71,7 @@ public class jobTests
         Load("Menu");
         Assert.Equal("light", PlayerPrefs.GetString("theme"));
         Pointer("up", "Theme");
+        Assert.Equal(Grey(60), Get<Camera>("Main Camera").backgroundColor);
         Load("Menu");
         Assert.Equal(Grey(60), Get<Camera>("Main Camera").backgroundColor);
         Pointer("up", "Theme");
