@@ -47,7 +47,7 @@ while ((line = Console.ReadLine()) != null)
             field.SetValue(c, Convert.ChangeType(w[3], field.FieldType));
             break;
         case "show":
-            Console.WriteLine($"scene {SceneManager.GetActiveScene().name}, {Application.targetFrameRate} fps, time {Time.time:F2}, volume {AudioListener.volume}, ads shown {InterstitialAd.shown}");
+            Console.WriteLine($"scene {SceneManager.GetActiveScene().name}, {Application.targetFrameRate} fps, volume {AudioListener.volume}, ads shown {InterstitialAd.shown}");
             Console.WriteLine("prefs:" + string.Concat(new[] { "score", "highscore", "DeviceID", "plays", "theme" }.Where(PlayerPrefs.HasKey).Select(k => $" {k}={PlayerPrefs.GetString(k)}")));
             foreach (GameObject o in Engine.objects)
             {
@@ -62,7 +62,7 @@ while ((line = Console.ReadLine()) != null)
 
 public static class gameScenes
 {
-    // One shared pair of materials for the whole run, as the project's assets are.
+    // Shared by every scene, as the project's assets are.
     public static Material mat = new Material(), stars = new Material();
 
     public static void Load(string name)
@@ -122,7 +122,7 @@ public static class gameScenes
         return button.GetComponent<menuButton>();
     }
 
-    // A pointer down, up or exit on the object's handlers, as Unity's event system passes it on.
+    // A pointer event, as Unity's event system passes it on.
     public static void Pointer(string kind, string name)
     {
         GameObject target = GameObject.Find(name);

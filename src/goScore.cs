@@ -45,12 +45,11 @@ public class goScore : MonoBehaviour
         plays++;
         if (plays >= 8)
         {
-            // Shows the ad only if it reports loaded at this point.
-            if (interstitial.IsLoaded())
-            {
-                interstitial.Show();
-            }
+            // Shows the ad once it reports loaded; the count starts again.
+            interstitial.OnAdLoaded += (sender, args) => interstitial.Show();
+            plays = 0;
         }
+        PlayerPrefs.SetInt("plays", plays);
 
     }
 }

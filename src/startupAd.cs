@@ -10,11 +10,8 @@ public class startupAd : MonoBehaviour
     {
         InterstitialAd interstitial = new InterstitialAd(gameId);
         AdRequest request = new AdRequest.Builder().Build();
+        // The ad shows once it reports loaded, after the request.
+        interstitial.OnAdLoaded += (sender, args) => interstitial.Show();
         interstitial.LoadAd(request);
-        // The ad shows only if it reports loaded right after the request.
-        if (interstitial.IsLoaded())
-        {
-            interstitial.Show();
-        }
     }
 }

@@ -1,5 +1,8 @@
 // Stand-in for the Google Mobile Ads plug-in, an ad service that is not rebuilt: only the members that
-// src/ calls. An interstitial is loaded at once unless noFill says the network has none; shows are counted.
+// src/ calls. An interstitial loads on the next frame unless noFill says the network has none; shows are counted.
+using System;
+using UnityEngine;
+
 namespace GoogleMobileAds.Api;
 
 public class AdRequest
@@ -14,13 +17,12 @@ public class InterstitialAd
 {
     public static bool noFill;
     public static int shown;
-    bool loaded;
+    public event EventHandler<EventArgs> OnAdLoaded;
 
     public InterstitialAd(string adUnitId)
     {
     }
 
-    public void LoadAd(AdRequest request) => loaded = !noFill;
-    public bool IsLoaded() => loaded;
+    public void LoadAd(AdRequest request) => Engine.later += noFill ? null : () => OnAdLoaded?.Invoke(this, EventArgs.Empty);
     public void Show() => shown++;
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, a host that no registry serves: only the members that src/ calls, plus
-// Engine, the entry through which the host (example/) runs frames. It keeps what the scripts set.
+// Engine, the entry through which the host (example/) runs frames.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -166,10 +166,14 @@ public static class Engine
 {
     public static List<GameObject> objects = new List<GameObject>();
     public static Action<string> buildScene;
+    public static Action later;
     internal static string scene = "", pending;
 
     public static void Frame()
     {
+        Action due = later;
+        later = null;
+        due?.Invoke();
         if (pending != null)
         {
             objects.Clear();

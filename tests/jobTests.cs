@@ -26,11 +26,13 @@ public class jobTests
     {
         int shown = InterstitialAd.shown;
         Load("Menu");
+        Engine.Frame();
         Assert.Equal(shown + 1, InterstitialAd.shown);
         InterstitialAd.noFill = true;
         Load("Menu");
         Load("GameOver");
         InterstitialAd.noFill = false;
+        Engine.Frame();
         Assert.Equal(shown + 1, InterstitialAd.shown);
     }
 
@@ -161,18 +163,20 @@ public class jobTests
     {
         PlayerPrefs.SetFloat("score", 25);
         PlayerPrefs.SetFloat("highscore", 25);
+        int shown = InterstitialAd.shown;
         Load("GameOver");
+        Assert.Equal(0, PlayerPrefs.GetInt("plays"));
         Assert.False(PlayerPrefs.HasKey("DeviceID"));
         Assert.Equal("", Get<Text>("MSG").text);
         PlayerPrefs.SetFloat("score", 30);
-        int shown = InterstitialAd.shown;
         Load("GameOver");
         Assert.Equal(30 * 88, PlayerPrefs.GetFloat("DeviceID"));
         Assert.True(Get<ParticleSystem>("Particles").isPlaying);
         Assert.Equal("NEW HIGHSCORE", Get<Text>("MSG").text);
         Assert.Equal("30", Get<Text>("Score").text);
         Assert.Equal("Highscore: 30", Get<Text>("Highscore").text);
-        Assert.Equal(7, PlayerPrefs.GetInt("plays"));
+        Engine.Frame();
+        Assert.Equal(1, PlayerPrefs.GetInt("plays"));
         Assert.Equal(shown + 1, InterstitialAd.shown);
     }
 
